@@ -1,0 +1,6 @@
+namespace Core.Storage;
+
+public interface ICreatedEntity
+{
+    DateTime CreatedAt { get; set; }
+}

@@ -1,0 +1,6 @@
+namespace Core.Storage;
+
+public interface IDeletedEntity
+{
+    DateTime? DeletedAt { get; set; }
+}

@@ -1,0 +1,6 @@
+namespace Core.Storage;
+
+public interface IDeletedEntityOffset
+{
+    DateTimeOffset? DeletedAt { get; set; }
+}

@@ -1,0 +1,6 @@
+namespace Core.Storage;
+
+public interface IEntityWithDescription
+{
+    string Description { get; set; }
+}

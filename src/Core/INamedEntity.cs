@@ -1,0 +1,6 @@
+namespace Core.Storage;
+
+public interface INamedEntity
+{
+    string Name { get; set; }
+}

@@ -1,0 +1,6 @@
+namespace Core.Storage;
+
+public interface IUniqueIdentifiableEntity
+{
+    Guid Id { get; set; }
+}

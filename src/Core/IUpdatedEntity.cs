@@ -1,0 +1,6 @@
+namespace Core.Storage;
+
+public interface IUpdatedEntity
+{
+    DateTime UpdatedAt { get; set; }
+}
