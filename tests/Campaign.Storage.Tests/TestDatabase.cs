@@ -10,6 +10,11 @@ namespace Campaign.Storage.Tests;
 public sealed class TestDatabase : IDisposable
 {
     public TestDatabase()
+        : this(db => db.Database.Migrate())
+    {
+    }
+
+    private TestDatabase(Action<CampaignDbContext> create)
     {
         var server = Environment.GetEnvironmentVariable("CAMPAIGN_STORAGE_DB");
         if (string.IsNullOrEmpty(server))
@@ -22,25 +27,16 @@ public sealed class TestDatabase : IDisposable
             Database = "campaign_storage_test_" + Guid.NewGuid().ToString("N"),
         }.ConnectionString;
 
-        using (var admin = new NpgsqlConnection(server))
-        {
-            admin.Open();
-            using var create = new NpgsqlCommand($"CREATE DATABASE {new NpgsqlConnectionStringBuilder(ConnectionString).Database}", admin);
-            create.ExecuteNonQuery();
-        }
-
-        using (var conn = new NpgsqlConnection(ConnectionString))
-        {
-            conn.Open();
-            using var extension = new NpgsqlCommand("CREATE EXTENSION citext", conn);
-            extension.ExecuteNonQuery();
-        }
-
         using var db = CreateContext();
-        db.Database.EnsureCreated();
+        create(db);
     }
 
     public string ConnectionString { get; }
+
+    public static TestDatabase Create(Action<CampaignDbContext> create)
+    {
+        return new TestDatabase(create);
+    }
 
     public CampaignDbContext CreateContext()
     {

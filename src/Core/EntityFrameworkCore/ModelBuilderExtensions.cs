@@ -15,8 +15,9 @@ public static class ModelBuilderExtensions
     public static ModelBuilder UseSnakeCaseNamingConvention(this ModelBuilder mb)
     {
         var entityTypes = mb.Model.GetEntityTypes().ToList();
+        var tables = entityTypes.Where(e => e.GetViewName() == null).ToList();
 
-        foreach (var entityType in entityTypes.Where(e => e.GetTableName() != null))
+        foreach (var entityType in tables)
         {
             entityType.SetTableName(ToSnakeCase(entityType.GetTableName()));
         }
@@ -26,7 +27,7 @@ public static class ModelBuilderExtensions
             property.SetColumnName(ToSnakeCase(property.GetColumnName()));
         }
 
-        foreach (var entityType in entityTypes.Where(e => e.GetTableName() != null))
+        foreach (var entityType in tables)
         {
             foreach (var key in entityType.GetKeys())
             {
