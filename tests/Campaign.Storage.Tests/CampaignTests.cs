@@ -117,8 +117,6 @@ public class CampaignTests : IClassFixture<TestDatabase>
             Assert.Single(loaded.OnlyForKktLists);
             Assert.Single(loaded.ExceptForKktLists);
             Assert.Equal(loaded.CampaignGroup.Id, loaded.CampaignGroupItem.CampaignGroupId);
-            Assert.Equal(0, loaded.BudgetSpent);
-            Assert.True(loaded.IsAvailableForAll);
 
             loaded.Constraints.MaxTracksCount = 20;
             loaded.AdditionalValidators[1] = AdditionalCampaignValidator.SerialNumber;

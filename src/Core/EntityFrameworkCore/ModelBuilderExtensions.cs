@@ -31,17 +31,17 @@ public static class ModelBuilderExtensions
         {
             foreach (var key in entityType.GetKeys())
             {
-                key.SetName(key.GetDefaultName()!.ToLowerInvariant());
+                key.SetName(key.GetDefaultName().ToLowerInvariant());
             }
 
             foreach (var foreignKey in entityType.GetForeignKeys())
             {
-                foreignKey.SetConstraintName(foreignKey.GetDefaultName()!.ToLowerInvariant());
+                foreignKey.SetConstraintName(foreignKey.GetDefaultName().ToLowerInvariant());
             }
 
             foreach (var index in entityType.GetIndexes())
             {
-                index.SetDatabaseName(index.GetDefaultDatabaseName()!.ToLowerInvariant());
+                index.SetDatabaseName(index.GetDefaultDatabaseName().ToLowerInvariant());
             }
         }
 
