@@ -11,28 +11,40 @@ namespace Campaign.Storage.Migrations
     [Migration("20191219142319_RenameCampaignAdditionalValidators")]
     public class RenameCampaignAdditionalValidators : Migration
     {
+        // The validators' names in the order of their values: the old column held the names.
+        private const string ValidatorNames =
+            "ARRAY['Unknown', 'CymelioCardNumber', 'Age18Plus', 'DaltarenCardNumber', 'VictoriaCardNumber', 'PaymentType', 'LorriTiaCard', 'SerialNumber']";
+
         protected override void Up(MigrationBuilder migrationBuilder)
         {
-            migrationBuilder.DropColumn(
-                name: "constraints",
-                table: "campaign");
-
             migrationBuilder.AddColumn<AdditionalCampaignValidator[]>(
                 name: "additional_validators",
                 table: "campaign",
                 nullable: true);
+
+            migrationBuilder.Sql(
+                "UPDATE campaign SET additional_validators = ARRAY(SELECT coalesce(array_position(" + ValidatorNames
+                + ", c.v) - 1, 0) FROM unnest(constraints) WITH ORDINALITY AS c(v, i) ORDER BY c.i) WHERE constraints IS NOT NULL;");
+
+            migrationBuilder.DropColumn(
+                name: "constraints",
+                table: "campaign");
         }
 
         protected override void Down(MigrationBuilder migrationBuilder)
         {
-            migrationBuilder.DropColumn(
-                name: "additional_validators",
-                table: "campaign");
-
             migrationBuilder.AddColumn<string[]>(
                 name: "constraints",
                 table: "campaign",
                 nullable: true);
+
+            migrationBuilder.Sql(
+                "UPDATE campaign SET constraints = ARRAY(SELECT (" + ValidatorNames
+                + ")[a.v + 1] FROM unnest(additional_validators) WITH ORDINALITY AS a(v, i) ORDER BY a.i) WHERE additional_validators IS NOT NULL;");
+
+            migrationBuilder.DropColumn(
+                name: "additional_validators",
+                table: "campaign");
         }
 
         protected override void BuildTargetModel(ModelBuilder modelBuilder)

@@ -40,6 +40,37 @@ public class MigrationTests
         Assert.Empty(db.Database.GetPendingMigrations());
     }
 
+    [Fact]
+    public void RenamingTheConstraintsColumnKeepsTheValidatorsBothWays()
+    {
+        const string before = "20191218101116_AddedConstraintsColumn";
+        using var database = TestDatabase.Create(db => db.GetService<IMigrator>().Migrate(before));
+        using var db = database.CreateContext();
+        var migrator = db.GetService<IMigrator>();
+        Query(database, """
+            INSERT INTO campaign (id, code, created_at, updated_at, started_at, finished_at, constraints)
+            VALUES (gen_random_uuid(), 'OLD', now(), now(), now(), now(), '{Age18Plus,PaymentType}')
+            """);
+
+        migrator.Migrate("20191219142319_RenameCampaignAdditionalValidators");
+
+        Assert.Equal(
+            new[] { (int)AdditionalCampaignValidator.Age18Plus, (int)AdditionalCampaignValidator.PaymentType },
+            (int[])Query(database, "SELECT additional_validators FROM campaign"));
+
+        migrator.Migrate(before);
+
+        Assert.Equal(new[] { "Age18Plus", "PaymentType" }, (string[])Query(database, "SELECT constraints FROM campaign"));
+    }
+
+    private static object Query(TestDatabase database, string sql)
+    {
+        using var connection = new NpgsqlConnection(database.ConnectionString);
+        connection.Open();
+        using var command = new NpgsqlCommand(sql, connection);
+        return command.ExecuteScalar();
+    }
+
     private static List<string> ReadSchema(TestDatabase database)
     {
         const string sql = """
