@@ -1,4 +1,4 @@
-    namespace Campaign.Storage;
+namespace Campaign.Storage;
 
 public enum AdditionalCampaignValidator
 {
